@@ -15,7 +15,8 @@ public class JobTests
 
 	static int Count (char tile)
 	{
-		return string.Join ("", Board (), 1, Board ().Length - 1).Split (tile).Length - 1;
+		string[] board = Board ();
+		return string.Join ("", board, 1, board.Length - 1).Split (tile).Length - 1;
 	}
 
 	static void Play (float seconds)
