@@ -151,6 +151,7 @@ public static class Host
 	// Returns the first tile that is not on the board, and then does nothing.
 	public static string Drag (string tiles)
 	{
+		StartUpScript manager = Manager ();
 		string[] path = tiles.Split (new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		GameObject[] cubes = new GameObject[path.Length];
 		for (int i = 0; i < path.Length; i++)
@@ -158,11 +159,11 @@ public static class Host
 			string[] xy = path [i].Split (',');
 			int x;
 			int y;
-			if (xy.Length != 2 || !int.TryParse (xy [0], out x) || !int.TryParse (xy [1], out y) || x < 1 || y < 1 || x > Manager ().numberX || y > Manager ().numberY)
+			if (xy.Length != 2 || !int.TryParse (xy [0], out x) || !int.TryParse (xy [1], out y) || x < 1 || y < 1 || x > manager.numberX || y > manager.numberY)
 			{
 				return path [i];
 			}
-			cubes [i] = Manager ().cubes [x, y];
+			cubes [i] = manager.cubes [x, y];
 		}
 		Input.mouseButtons [0] = true;
 		foreach (GameObject cube in cubes)
