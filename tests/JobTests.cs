@@ -90,6 +90,11 @@ public class JobTests
 		Assert.Equal (3, Count ('*'));
 		Assert.Equal ('*', Host.Tile (41, 28));
 		Assert.EndsWith ("8 Sides", Board () [0]);
+		Host.Click ("pause");
+		Host.Drag ("42,30 43,29 44,30 43,31");
+		Play (1);
+		Assert.Equal (3, Count ('*'));
+		Assert.Equal ('*', Host.Tile (42, 29));
 	}
 
 	[Fact]

@@ -134,6 +134,15 @@ public class StartUpScript : MonoBehaviour
 			}
 		}
 
+		if (DijstraTypeParent) 
+		{
+			if (cubes [i - 1, j - 1] == redCube || cubes [i + 1, j - 1] == redCube || cubes [i - 1, j + 1] == redCube || cubes [i + 1, j + 1] == redCube) 
+			{
+				TraceBack (redCube.GetComponent<CubeScript> ().posX, redCube.GetComponent<CubeScript> ().posY);
+				return;
+			}
+		}
+
 		if (i > 1 && !cubes [i - 1, j].GetComponent<CubeScript> ().GetOccupied()) 
 		{
 			cubes [i - 1, j].GetComponentInChildren<TextMesh> ().text = currentTurn.ToString ();
