@@ -165,29 +165,29 @@ public class CubeScript : MonoBehaviour
 		}
 	}
 
-	public void SetState(string i)
+	public void SetState(string state)
 	{
-		if (i == "NONE") 
+		if (state == "NONE") 
 		{
 			this.currentState = State.NONE;
 			this.occupied = false;
 		}
-		else if(i=="START")
+		else if(state=="START")
 		{
 			this.currentState = State.START;
 			this.occupied = true;
 		}
-		else if(i=="END")
+		else if(state=="END")
 		{
 			this.currentState = State.END;
 			this.occupied = true;
 		}
-		else if(i=="WALL")
+		else if(state=="WALL")
 		{
 			this.currentState = State.WALL;
 			this.occupied = true;
 		}
-		else if(i=="LINE")
+		else if(state=="LINE")
 		{
 			this.currentState = State.LINE;
 			this.occupied = true;
