@@ -337,12 +337,12 @@ public class StartUpScript : MonoBehaviour
 		}
 
 		int idx = -1;
-		float temp = float.PositiveInfinity;
+		float shortest = float.PositiveInfinity;
 		for (int k = 0; k < neighbours.Count; k++) 
 		{
-			if (neighbours [k].GetComponent<CubeScript> ().distance < temp) 
+			if (neighbours [k].GetComponent<CubeScript> ().distance < shortest) 
 			{
-				temp = neighbours [k].GetComponent<CubeScript> ().distance;
+				shortest = neighbours [k].GetComponent<CubeScript> ().distance;
 				idx = k;
 			}
 		}
@@ -382,9 +382,9 @@ public class StartUpScript : MonoBehaviour
 		turn++;
 		if (turn == 1) 
 		{
-			int temPosX = greenCube.GetComponent<CubeScript> ().posX;
+			int tempPosX = greenCube.GetComponent<CubeScript> ().posX;
 			int tempPosY = greenCube.GetComponent<CubeScript> ().posY;
-			SetNeighbour (temPosX, tempPosY, turn);
+			SetNeighbour (tempPosX, tempPosY, turn);
 		} 
 		else 
 		{
