@@ -5,7 +5,7 @@ using Xunit;
 // The scripts keep static state: one test at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests
+public class BoardTests
 {
 	// The labels, then the rows of the board, as the host prints them.
 	static string[] Board ()
