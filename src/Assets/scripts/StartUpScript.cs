@@ -382,9 +382,7 @@ public class StartUpScript : MonoBehaviour
 		turn++;
 		if (turn == 1) 
 		{
-			int tempPosX = greenCube.GetComponent<CubeScript> ().posX;
-			int tempPosY = greenCube.GetComponent<CubeScript> ().posY;
-			SetNeighbour (tempPosX, tempPosY, turn);
+			SetNeighbour (greenCube.GetComponent<CubeScript> ().posX, greenCube.GetComponent<CubeScript> ().posY, turn);
 		} 
 		else 
 		{
